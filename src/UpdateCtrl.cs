@@ -38,7 +38,7 @@ public class UpdateCtrl : MonoBehaviour
 
     IEnumerator downLoadFromServer()
     {
-        string url = @"http://downloads.example/game.apk";
+        string url = Client.Client.Server + "game.apk";
         string savePath = Path.Combine(Application.persistentDataPath, "data");
         savePath = Path.Combine(savePath, "AntiOvr.apk");
         Dictionary<string, string> headers = new Dictionary<string, string>();
