@@ -8,9 +8,8 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float mass = 1;
 
-        public void AddForce(Vector2 force) => velocity += force * (Time.fixedDeltaTime / mass);
+        public void AddForce(Vector2 force) => velocity += force * Time.fixedDeltaTime;
     }
 
     public class Collider2D : Behaviour { }
@@ -33,12 +32,9 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public float volume = 1;
-        public bool loop;
         public readonly List<(AudioClip clip, float volume)> played = new List<(AudioClip, float)>();
 
-        public void Play() => played.Add((clip, volume));
         public void PlayOneShot(AudioClip oneShot, float volumeScale) => played.Add((oneShot, volume * volumeScale));
     }
 

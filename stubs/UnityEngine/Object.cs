@@ -36,8 +36,6 @@ namespace UnityEngine
             Host.Wake(go);
             return go;
         }
-
-        public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
     }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -52,7 +50,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform { get; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
 
         internal GameObject(string name, bool inScene)
@@ -64,7 +61,6 @@ namespace UnityEngine
             if (inScene) Host.objects.Add(this);
         }
 
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
@@ -183,12 +179,6 @@ namespace UnityEngine
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
-        public Vector3 position
-        {
-            get => parent == null ? localPosition : parent.position + localPosition;
-            set => localPosition = parent == null ? value : value - parent.position;
-        }
-
         public void SetParent(Transform newParent)
         {
             parentTransform?.children.Remove(this);
@@ -209,7 +199,6 @@ namespace UnityEngine
         }
 
         public void Translate(float x, float y, float z) => localPosition += new Vector3(x, y, z);
-        public void Translate(Vector3 by) => localPosition += by;
         public void Rotate(Vector3 eulers) => localEulerAngles += eulers;
 
         internal void CopyFrom(Transform other)

@@ -49,12 +49,10 @@ namespace UnityEngine
     // The pointer is moved and let go by the host (Host.Mouse).
     public static class Input
     {
-        internal static bool held, down, up;
+        internal static bool held, up;
 
         public static bool multiTouchEnabled { get; set; } = true;
         public static Vector3 mousePosition { get; internal set; }
-        public static bool GetMouseButton(int button) => held;
-        public static bool GetMouseButtonDown(int button) => down;
         public static bool GetMouseButtonUp(int button) => up;
     }
 
