@@ -69,12 +69,12 @@ public class MainController : MonoBehaviour
 
     public static float GetRangeBegin()
     {
-        return 2.0f;
+        return 3.0f;
     }
 
     public static float GetRangeEnd()
     {
-        return 4.0f;
+        return 5.0f;
     }
 
     public static void SetStartActive(bool active)

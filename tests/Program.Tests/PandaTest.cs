@@ -51,5 +51,18 @@ namespace Program.Tests
             Assert.False(MenuControl.info.activeSelf);
             Assert.Empty(Host.errors);
         }
+
+        [Fact]
+        public void OnlyLeft4Right3Nose3Solves()
+        {
+            Click(3, 2, 2);
+            panda.OnBodyPointerDown();
+            panda.OnBodyPointerUp();
+            Click(1, 1, 0);
+            Assert.True(mask.activeSelf);
+            Click(0, 0, 5);
+            Assert.False(mask.activeSelf);
+            Assert.Equal(1, GameTime.gametimelist[3].clicks);
+        }
     }
 }
