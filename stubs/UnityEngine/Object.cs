@@ -23,12 +23,8 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name;
 
-        public static void Destroy(Object o)
-        {
-            if (o is GameObject go) go.DestroyTree();
-            else if (o is Component c && !(c is Transform)) { c.gameObject.components.Remove(c); c.destroyed = true; }
-            else if (!IsNull(o)) o.destroyed = true;
-        }
+        // The scripts destroy only game objects.
+        public static void Destroy(Object o) => ((GameObject)o).DestroyTree();
 
         public static Object Instantiate(Object original)
         {
