@@ -5,8 +5,9 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The tool bag. Clicking a tool in the room puts it in the bag. Pressing a tool in the bag picks
-/// it and drags it with the pointer; letting go puts it back, and a press let go without moving is a
-/// click, which sets canload. Its state is static, shared by the room's scripts.
+/// it and drags it with the pointer; letting go puts it back. canload is set by the press and cleared
+/// once the pointer moves, so a press let go without moving is a click. showdetailyes opens the
+/// detail view once. Its state is static, shared by the room's scripts.
 /// </summary>
 public class ToolsBag : MonoBehaviour
 {
@@ -27,7 +28,6 @@ public class ToolsBag : MonoBehaviour
     private static GameObject camera;
     private static Vector3 pickedPos;
     private Vector3 pressedAt;
-    private bool moved;
 
     void Awake()
     {
@@ -52,19 +52,22 @@ public class ToolsBag : MonoBehaviour
         if (dragging)
         {
             GameObject tool = toolsList[toolsname.IndexOf(curTools)];
-            moved = moved || Input.mousePosition != pressedAt;
+            canload = canload && Input.mousePosition == pressedAt;
             tool.transform.localPosition = Input.mousePosition;
             if (Input.GetMouseButtonUp(0))
             {
                 dragging = false;
                 resetcurToolPos();
-                canload = !moved;
             }
         }
-        detailPanel.SetActive(showdetailyes);
-        if (showdetailyes && toolsname.Contains(curTools))
+        if (showdetailyes)
         {
-            detailImage.sprite = toolsList[toolsname.IndexOf(curTools)].GetComponent<Image>().sprite;
+            showdetailyes = false;
+            detailPanel.SetActive(true);
+            if (toolsname.Contains(curTools))
+            {
+                detailImage.sprite = toolsList[toolsname.IndexOf(curTools)].GetComponent<Image>().sprite;
+            }
         }
     }
 
@@ -80,8 +83,7 @@ public class ToolsBag : MonoBehaviour
         curTools = tool.name;
         pickedPos = tool.transform.localPosition;
         pressedAt = Input.mousePosition;
-        moved = false;
-        canload = false;
+        canload = true;
         dragging = true;
     }
 

@@ -37,13 +37,13 @@ namespace Program.Tests
             Host.Mouse(5, 5, false);
             bag.OnToolPointerDown(tool);
             Host.Mouse(x, y, letGo);
-            Host.Frames(1);
         }
 
         [Fact]
         public void TheKeyOnItsSpotSolvesIt()
         {
             Drag("key", 300, 210, false);
+            Host.Frames(1);
             Assert.True(spot.activeSelf);
             Host.Mouse(300, 211, false);
             Host.Frames(1);
@@ -71,6 +71,16 @@ namespace Program.Tests
             }
             Assert.True(tools.games[0].activeSelf && bag.detailPanel.activeSelf);
             Assert.True(AchievementsLoad.allgamestart["PhoneLock"] > AchievementsLoad.allgamestart["Scene2Game"]);
+            // Closed, it stays closed; a press dragged away before the release opens nothing.
+            bag.detailPanel.SetActive(false);
+            bag.OnToolPointerDown(Obj("tool_phone"));
+            Host.Frames(1);
+            Host.Mouse(200, 200, false);
+            Host.Frames(1);
+            Host.Mouse(200, 200, true);
+            tools.ControlToolShowdetails();
+            Host.Frames(1);
+            Assert.False(bag.detailPanel.activeSelf);
             Assert.Empty(Host.errors);
         }
     }
