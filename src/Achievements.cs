@@ -160,6 +160,7 @@ public class Achievements : MonoBehaviour
             Charter1Rank.GetComponent<Text>().text = "无网络";
             paiming += "无网络\n排行榜暂不显示";
             ranktext.GetComponent<Text>().text = paiming;
+            ranktext.SetActive(true);
             img1.SetActive(false);
             img2.SetActive(false);
             img3.SetActive(false);
@@ -174,11 +175,14 @@ public class Achievements : MonoBehaviour
             img1.GetComponent<Image>().sprite = im1;
             img2.GetComponent<Image>().sprite = im2;
             img3.GetComponent<Image>().sprite = im3;
-            // The first three entries fill the fixed podium slots, so each list needs at least
-            // three.
-            t1.GetComponent<Text>().text = AchievementsLoad.GetTime(float.Parse(rankList.list1[0]));
-            t2.GetComponent<Text>().text = AchievementsLoad.GetTime(float.Parse(rankList.list1[1]));
-            t3.GetComponent<Text>().text = AchievementsLoad.GetTime(float.Parse(rankList.list1[2]));
+            img1.SetActive(rankList.list1.Count > 0);
+            img2.SetActive(rankList.list1.Count > 1);
+            img3.SetActive(rankList.list1.Count > 2);
+            // The first three entries fill the fixed podium slots; a slot with no entry is hidden
+            // and blank.
+            t1.GetComponent<Text>().text = rankList.list1.Count > 0 ? AchievementsLoad.GetTime(float.Parse(rankList.list1[0])) : "";
+            t2.GetComponent<Text>().text = rankList.list1.Count > 1 ? AchievementsLoad.GetTime(float.Parse(rankList.list1[1])) : "";
+            t3.GetComponent<Text>().text = rankList.list1.Count > 2 ? AchievementsLoad.GetTime(float.Parse(rankList.list1[2])) : "";
             // Entries from the fourth on fill two parallel columns, one line each, with 1-based
             // ranks. For five entries the index column reads "4\n5\n".
             for (int i = 3; i < rankList.list1.Count; ++i)
@@ -230,6 +234,7 @@ public class Achievements : MonoBehaviour
             paiming += "无网络\n排行榜暂不显示";
             Charter1Rank.GetComponent<Text>().text = "无网络";
             ranktext.GetComponent<Text>().text = paiming;
+            ranktext.SetActive(true);
             img1.SetActive(false);
             img2.SetActive(false);
             img3.SetActive(false);
@@ -244,9 +249,12 @@ public class Achievements : MonoBehaviour
             img1.GetComponent<Image>().sprite = im1;
             img2.GetComponent<Image>().sprite = im2;
             img3.GetComponent<Image>().sprite = im3;
-            t1.GetComponent<Text>().text = AchievementsLoad.GetTime(float.Parse(rankList.list1[0]));
-            t2.GetComponent<Text>().text = AchievementsLoad.GetTime(float.Parse(rankList.list1[1]));
-            t3.GetComponent<Text>().text = AchievementsLoad.GetTime(float.Parse(rankList.list1[2]));
+            img1.SetActive(rankList.list1.Count > 0);
+            img2.SetActive(rankList.list1.Count > 1);
+            img3.SetActive(rankList.list1.Count > 2);
+            t1.GetComponent<Text>().text = rankList.list1.Count > 0 ? AchievementsLoad.GetTime(float.Parse(rankList.list1[0])) : "";
+            t2.GetComponent<Text>().text = rankList.list1.Count > 1 ? AchievementsLoad.GetTime(float.Parse(rankList.list1[1])) : "";
+            t3.GetComponent<Text>().text = rankList.list1.Count > 2 ? AchievementsLoad.GetTime(float.Parse(rankList.list1[2])) : "";
             for (int i = 3; i < rankList.list1.Count; ++i)
             {
                 paiming = paiming + AchievementsLoad.GetTime(float.Parse(rankList.list1[i])) + "\n";
@@ -292,6 +300,7 @@ public class Achievements : MonoBehaviour
             Charter1Rank.GetComponent<Text>().text = "无网络";
             paiming += "无网络\n排行榜暂不显示";
             ranktext.GetComponent<Text>().text = paiming;
+            ranktext.SetActive(true);
             img1.SetActive(false);
             img2.SetActive(false);
             img3.SetActive(false);
@@ -306,9 +315,12 @@ public class Achievements : MonoBehaviour
             img1.GetComponent<Image>().sprite = im1;
             img2.GetComponent<Image>().sprite = im2;
             img3.GetComponent<Image>().sprite = im3;
-            t1.GetComponent<Text>().text = AchievementsLoad.GetTime(float.Parse(rankList.list2[0]));
-            t2.GetComponent<Text>().text = AchievementsLoad.GetTime(float.Parse(rankList.list2[1]));
-            t3.GetComponent<Text>().text = AchievementsLoad.GetTime(float.Parse(rankList.list2[2]));
+            img1.SetActive(rankList.list2.Count > 0);
+            img2.SetActive(rankList.list2.Count > 1);
+            img3.SetActive(rankList.list2.Count > 2);
+            t1.GetComponent<Text>().text = rankList.list2.Count > 0 ? AchievementsLoad.GetTime(float.Parse(rankList.list2[0])) : "";
+            t2.GetComponent<Text>().text = rankList.list2.Count > 1 ? AchievementsLoad.GetTime(float.Parse(rankList.list2[1])) : "";
+            t3.GetComponent<Text>().text = rankList.list2.Count > 2 ? AchievementsLoad.GetTime(float.Parse(rankList.list2[2])) : "";
             for (int i = 3; i < rankList.list2.Count; ++i)
             {
                 paiming = paiming + AchievementsLoad.GetTime(float.Parse(rankList.list2[i])) + "\n";
@@ -354,6 +366,7 @@ public class Achievements : MonoBehaviour
             Charter1Rank.GetComponent<Text>().text = "无网络";
             paiming += "无网络\n排行榜暂不显示";
             ranktext.GetComponent<Text>().text = paiming;
+            ranktext.SetActive(true);
             img1.SetActive(false);
             img2.SetActive(false);
             img3.SetActive(false);
@@ -364,9 +377,12 @@ public class Achievements : MonoBehaviour
             img1.GetComponent<Image>().sprite = im1;
             img2.GetComponent<Image>().sprite = im2;
             img3.GetComponent<Image>().sprite = im3;
-            t1.GetComponent<Text>().text = AchievementsLoad.GetTime(float.Parse(rankList.listNinjia[0]));
-            t2.GetComponent<Text>().text = AchievementsLoad.GetTime(float.Parse(rankList.listNinjia[1]));
-            t3.GetComponent<Text>().text = AchievementsLoad.GetTime(float.Parse(rankList.listNinjia[2]));
+            img1.SetActive(rankList.listNinjia.Count > 0);
+            img2.SetActive(rankList.listNinjia.Count > 1);
+            img3.SetActive(rankList.listNinjia.Count > 2);
+            t1.GetComponent<Text>().text = rankList.listNinjia.Count > 0 ? AchievementsLoad.GetTime(float.Parse(rankList.listNinjia[0])) : "";
+            t2.GetComponent<Text>().text = rankList.listNinjia.Count > 1 ? AchievementsLoad.GetTime(float.Parse(rankList.listNinjia[1])) : "";
+            t3.GetComponent<Text>().text = rankList.listNinjia.Count > 2 ? AchievementsLoad.GetTime(float.Parse(rankList.listNinjia[2])) : "";
             for (int i = 3; i < rankList.listNinjia.Count; ++i)
             {
                 paiming = paiming + AchievementsLoad.GetTime(float.Parse(rankList.listNinjia[i])) + "\n";
@@ -383,10 +399,14 @@ public class Achievements : MonoBehaviour
             {
                 Charter1Rank.GetComponent<Text>().text = rankList.orderNinjia.ToString();
             }
-            // A null timeNinjia leaves whatever text Charter1Mytime already held.
+            // A null timeNinjia, no ninja time on the server, leaves Charter1Mytime blank.
             if (rankList.timeNinjia != null)
             {
                 Charter1Mytime.GetComponent<Text>().text = AchievementsLoad.GetTime(float.Parse(rankList.timeNinjia));
+            }
+            else
+            {
+                Charter1Mytime.GetComponent<Text>().text = "";
             }
         }
     }

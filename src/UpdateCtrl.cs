@@ -51,6 +51,11 @@ public class UpdateCtrl : MonoBehaviour
             yield return null;
         }
 
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            ProcessingImage.SetActive(false);
+            yield break;
+        }
 
         byte[] bb = www.bytes;
 
@@ -65,8 +70,13 @@ public class UpdateCtrl : MonoBehaviour
         }
         catch (System.Exception)
         {
+            ProcessingImage.SetActive(false);
+            yield break;
         }
-        installAppAbove24(savePath);
+        if (!installAppAbove24(savePath))
+        {
+            ProcessingImage.SetActive(false);
+        }
     }
 
     bool installAppAbove24(string apkPath)

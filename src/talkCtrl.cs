@@ -49,6 +49,7 @@ public class talkCtrl : MonoBehaviour
             {
                 ToolsBag.mysteryissolved.Add(keystr1, false);
                 ToolsBag.mysteryissolved.Add(keystr2, false);
+                nowtalklist = talklist1;
             }
         }
     }

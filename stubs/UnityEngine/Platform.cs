@@ -157,6 +157,7 @@ namespace UnityEngine
 
         public bool isDone => download.IsCompleted;
         public byte[] bytes => download.IsCompletedSuccessfully ? download.Result : new byte[0];
+        public string error => isDone && !download.IsCompletedSuccessfully ? "download failed" : null;
     }
 
     // Device stand-in for Android's Java bridge: records each call in calls and answers with an empty

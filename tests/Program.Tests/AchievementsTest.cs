@@ -88,7 +88,7 @@ public class AchievementsTest : SceneTest
         Quit("a", 300, "true", 2000, 60);
         Quit("b", 100, "true", 1000, 30);
         Quit("c", 500, "false", 0, 0);
-        Quit("d", 200, "true", 3000, 90);
+        Quit("d", 200, "false", 3000, 90);
         Quit(null, 400, "false", 0, 45);
         // Finished chapter two since the last sync: off that board, own time shown.
         Achi("childhood;true\nchtime;400\nuniversity;true\nuntime;2500");
@@ -98,7 +98,8 @@ public class AchievementsTest : SceneTest
         Assert.False(texts[7].gameObject.activeSelf);
         Assert.Equal("00:01:40|00:03:20|00:05:00|00:06:40\n00:08:20\n|4\n5\n|4|00:06:40|", Board());
         screen.Charter2Click();
-        Assert.Equal("00:16:40|00:33:20|00:50:00|||暂未上榜|00:41:40|", Board());
+        Assert.Equal("00:16:40|00:33:20||||暂未上榜|00:41:40|", Board()); // a board of two: the third slot hidden
+        Assert.False(Obj(H + "im3").activeSelf);
         screen.NinjiaClick();
         Assert.Equal("00:01:30|00:01:00|00:00:45|00:00:30\n|4\n|3|00:00:45|", Board());
         Assert.Empty(Host.errors);

@@ -148,7 +148,7 @@ namespace Program.Tests
             {
                 (l[i] = Obj(at + "/t/" + i)).SetActive(i == 0);
             }
-            t.nowtalklist = t.talklist1 = l[..2];
+            t.talklist1 = l[..2];
             t.talklist2 = l[2..4];
             t.talklist3 = l[4..];
             Host.Frames(1);

@@ -69,10 +69,17 @@ public class UpdateTest : SceneTest
     [Fact]
     public void StartUpdateDownloadsThePackageAndInstallsIt()
     {
+        Scene("A");
+        up.StartUpdate(); // offline: the download fails, nothing is written or installed
+        for (int i = 0; i < 500 && up.ProcessingImage.activeSelf; i++)
+        {
+            Host.Frame();
+            System.Threading.Thread.Sleep(10);
+        }
+        Assert.True(!up.ProcessingImage.activeSelf && AndroidJavaObject.calls.Count == 0 && !File.Exists(data + "/data/AntiOvr.apk"));
         byte[] apk = { 80, 75, 3, 4, 20, 0 };
         File.WriteAllBytes(data + "/served.apk", apk);
         StartServer("--apk", data + "/served.apk");
-        Scene("A");
         up.StartUpdate();
         for (int i = 0; i < 500 && !AndroidJavaObject.calls.Any(c => c.Contains("startActivity")); i++)
         {
