@@ -66,26 +66,28 @@ public class UpdateTest : SceneTest
         Assert.Contains("needSayUpdate;true\n", File.ReadAllText(data + "/settings.sav"));
     }
 
+    // Runs frames until done holds, for at most about 5 s.
+    void FramesUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 500 && !done(); i++)
+        {
+            Host.Frame();
+            System.Threading.Thread.Sleep(10);
+        }
+    }
+
     [Fact]
     public void StartUpdateDownloadsThePackageAndInstallsIt()
     {
         Scene("A");
         up.StartUpdate(); // offline: the download fails, nothing is written or installed
-        for (int i = 0; i < 500 && up.ProcessingImage.activeSelf; i++)
-        {
-            Host.Frame();
-            System.Threading.Thread.Sleep(10);
-        }
+        FramesUntil(() => !up.ProcessingImage.activeSelf);
         Assert.True(!up.ProcessingImage.activeSelf && AndroidJavaObject.calls.Count == 0 && !File.Exists(data + "/data/AntiOvr.apk"));
         byte[] apk = { 80, 75, 3, 4, 20, 0 };
         File.WriteAllBytes(data + "/served.apk", apk);
         StartServer("--apk", data + "/served.apk");
         up.StartUpdate();
-        for (int i = 0; i < 500 && !AndroidJavaObject.calls.Any(c => c.Contains("startActivity")); i++)
-        {
-            Host.Frame();
-            System.Threading.Thread.Sleep(10);
-        }
+        FramesUntil(() => AndroidJavaObject.calls.Any(c => c.Contains("startActivity")));
         Assert.Contains(AndroidJavaObject.calls, c => c.Contains("startActivity"));
         Assert.Equal(apk, File.ReadAllBytes(data + "/data/AntiOvr.apk"));
         Assert.Empty(Host.errors);
