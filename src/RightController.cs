@@ -127,8 +127,7 @@ public class RightController : MonoBehaviour
         // Integer Random.Range excludes the max, so index is 1 to 4, matching the four prefabs and
         // the switch cases.
         int index = UnityEngine.Random.Range(1, 5);
-        Vector3 position;
-        position = new Vector3();
+        Vector3 position = new Vector3();
         obstacle = (GameObject)Instantiate(Resources.Load(string.Format("Prefabs/obstacle{0}", index)));
         switch (index)
         {
@@ -181,7 +180,6 @@ public class RightController : MonoBehaviour
             }
             else
             {
-                LeftController.gameover = -1;
                 LeftController.gameover = -1;
                 MainController.SetRestartActive(true);
                 MainController.SetBackActive(true);
