@@ -42,8 +42,7 @@ public class UpdateCtrl : MonoBehaviour
         string savePath = Path.Combine(Application.persistentDataPath, "data");
         savePath = Path.Combine(savePath, "AntiOvr.apk");
         Dictionary<string, string> headers = new Dictionary<string, string>();
-        string value = "Mozilla/5.0 (Windows NT 10.0; WOW64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/55.0.2883.87 Safari/537.36";
-        headers.Add("User-Agent", value);
+        headers.Add("User-Agent", "Mozilla/5.0 (Windows NT 10.0; WOW64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/55.0.2883.87 Safari/537.36");
         www = new WWW(url, null, headers);
 
         while (!www.isDone)
@@ -57,15 +56,13 @@ public class UpdateCtrl : MonoBehaviour
             yield break;
         }
 
-        byte[] bb = www.bytes;
-
         if (!Directory.Exists(Path.GetDirectoryName(savePath)))
         {
             Directory.CreateDirectory(Path.GetDirectoryName(savePath));
         }
         try
         {
-            File.WriteAllBytes(savePath, bb);
+            File.WriteAllBytes(savePath, www.bytes);
 
         }
         catch (System.Exception)

@@ -21,7 +21,7 @@ public class WallController : MonoBehaviour {
         if (LeftController.gameover != -1)
         {
             transform.Translate(0.0f, Speed, 0.0f);
-            if ((int)transform.localPosition.y <= -1070)
+            if (transform.localPosition.y <= -1070)
             {
                 transform.localPosition = new Vector3(transform.localPosition.x, 1080, 0);
             }
