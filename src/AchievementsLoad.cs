@@ -147,11 +147,11 @@ Application.persistentDataPath);
 
         float hour = Mathf.FloorToInt(time / 3600);
 
-        float minite = Mathf.FloorToInt(time / 60 - hour * 60);
+        float minute = Mathf.FloorToInt(time / 60 - hour * 60);
 
-        float second = Mathf.FloorToInt(time - minite * 60 - hour * 3600);
+        float second = Mathf.FloorToInt(time - minute * 60 - hour * 3600);
 
-        return hour.ToString("00") + ":" + minite.ToString("00") + ":" + second.ToString("00");
+        return hour.ToString("00") + ":" + minute.ToString("00") + ":" + second.ToString("00");
     }
 
     public static Dictionary<string, string> GetAchi()

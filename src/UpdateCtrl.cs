@@ -81,9 +81,9 @@ public class UpdateCtrl : MonoBehaviour
         bool result = true;
         try
         {
-            AndroidJavaClass jcs = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject jos = jcs.GetStatic<AndroidJavaObject>("currentActivity");
-            AndroidJavaObject context = jos.Call<AndroidJavaObject>("getApplicationContext");
+            AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+            AndroidJavaObject context = currentActivity.Call<AndroidJavaObject>("getApplicationContext");
             string packageName = context.Call<string>("getPackageName");
             string authority = packageName + ".fileprovider";
 
@@ -103,7 +103,7 @@ public class UpdateCtrl : MonoBehaviour
             intent.Call<AndroidJavaObject>("addFlags", FLAG_ACTIVITY_NEW_TASK);
             intent.Call<AndroidJavaObject>("addFlags", FLAG_GRANT_READ_URI_PERMISSION);
 
-            jos.Call("startActivity", intent);
+            currentActivity.Call("startActivity", intent);
         }
         catch (System.Exception)
         {

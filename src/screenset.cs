@@ -26,9 +26,9 @@ public class screenset : MonoBehaviour
     }
     void adjustcamera()
     {
-        float aa = (float)Screen.height;
-        float t = this.GetComponent<Camera>().orthographicSize;
-        float h = Screen.width * 1.0f / Screen.height;
+        float screenHeight = Screen.height;
+        float size = this.GetComponent<Camera>().orthographicSize;
+        float aspect = Screen.width * 1.0f / Screen.height;
     }
     // Update is called once per frame
     void Update()

@@ -27,7 +27,7 @@ public class sdGameControl : MonoBehaviour {
 		
 	}
 
-    bool SmallBigRelJudje()
+    bool SmallBigRelJudge()
     {
         // Clues by index: 0 > 1, 4 < 5 < 6, 12 < 13 < 14, and 15 < 11 (bottom two cells of the
         // last column).
@@ -77,7 +77,7 @@ public class sdGameControl : MonoBehaviour {
             }
         }
         // Ordering is checked only after rows and columns pass.
-        if (SmallBigRelJudje())
+        if (SmallBigRelJudge())
         {
             return true;
         }

@@ -7,7 +7,7 @@ using UnityEngine;
 public class sharepanelCtrl : MonoBehaviour
 {
     private Vector3 oripos;
-    private float lastttime;
+    private float lasttime;
     private bool startmove;
     private Vector3 targetpos;
 
@@ -19,15 +19,15 @@ public class sharepanelCtrl : MonoBehaviour
     }
     void FixedUpdate()
     {
-        if (startmove && (Time.time - lastttime) <= 0.3f)
+        if (startmove && (Time.time - lasttime) <= 0.3f)
         {
             transform.localPosition = Vector3.MoveTowards(transform.localPosition, targetpos, 20);
         }
-        else if (!startmove && (Time.time - lastttime) <= 0.3f)
+        else if (!startmove && (Time.time - lasttime) <= 0.3f)
         {
             transform.localPosition = Vector3.MoveTowards(transform.localPosition, oripos, 20);
         }
-        else if (!startmove && (Time.time - lastttime) > 0.5f)
+        else if (!startmove && (Time.time - lasttime) > 0.5f)
         {
             this.gameObject.SetActive(false);
         }
@@ -35,11 +35,11 @@ public class sharepanelCtrl : MonoBehaviour
     public void OnClickStartMove()
     {
         startmove = true;
-        lastttime = Time.time;
+        lasttime = Time.time;
     }
     public void OnClickStartBack()
     {
         startmove = false;
-        lastttime = Time.time;
+        lasttime = Time.time;
     }
 }
