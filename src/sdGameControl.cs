@@ -16,7 +16,7 @@ public class sdGameControl : MonoBehaviour {
         // Replaces any array set in the inspector. Every Num object must exist in the scene, or
         // the checks hit null.
         numobjs = new GameObject[16];
-        for(int i = 0; i < 16; i++)
+        for(int i = 0; i < numobjs.Length; i++)
         {
             numobjs[i] = GameObject.Find("Num" + i);
         }

@@ -10,7 +10,7 @@ public class sdNumBt : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         nums = new int[4];
-        for(int i = 0; i < 4; i++)
+        for(int i = 0; i < nums.Length; i++)
         {
             nums[i] = i + 1;
         }
